@@ -1,4 +1,4 @@
-using Alravio.Analytics;
+using Alravio.Revit.Analytics;
 using Alravio.UI.ViewModels;
 using System;
 using System.Diagnostics;

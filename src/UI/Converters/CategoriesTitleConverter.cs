@@ -1,4 +1,4 @@
-using Alravio.ViewModels.Helpers;
+using Alravio.Revit.UI.ViewModels.Helpers;
 using System;
 using System.Windows.Data;
 

@@ -1,9 +1,8 @@
-using MaterialDesignThemes.Wpf;
 using System;
 using System.Windows;
 using System.Windows.Data;
 using Alravio.UI.ViewModels;
-using Alravio.Analytics;
+using Alravio.Revit.Analytics;
 
 namespace Alravio.UI.Converters
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using Alravio.UI.ViewModels;
-using Alravio.Analytics;
+using Alravio.Revit.Analytics;
 
 namespace Alravio.UI.Converters
 {

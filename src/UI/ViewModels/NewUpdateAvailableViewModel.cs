@@ -1,4 +1,5 @@
-using Alravio.Analytics;
+using Alravio.Revit.Analytics;
+using Alravio.Revit.UI.ViewModels;
 using System;
 using System.Diagnostics;
 using System.Windows;
