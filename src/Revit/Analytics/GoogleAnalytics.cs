@@ -16,7 +16,7 @@ public class GoogleAnalytics
     public static async Task<HttpStatusCode> SendReport(string eventName, bool success, string errorMessage)
     {
         var httpClient = new HttpClient();
-        httpClient.BaseAddress = new Uri("https://www.google-analytics.com/mp/collect");
+        httpClient.BaseAddress = new Uri(AlravioApp.URLGoogleAnalytics);
         // Gives, for example, "False:<version>:<wrapped message>".
         var successText = $"{success}:{AlravioApp.CurrentVersion}:{FormatErrorMessage(errorMessage)}";
         var content = new StringContent(JsonConvert.SerializeObject(new AlravioEvent

@@ -1,10 +1,13 @@
 using System;
 using System.IO;
+using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using Alravio.Revit.Analytics;
 using Alravio.Revit.Models;
+using Alravio.UI.ViewModels;
+using alravio.service.Entities;
 using Newtonsoft.Json;
 
 namespace Alravio.Revit.Licensing;
@@ -71,5 +74,56 @@ public class License
         {
             GoogleAnalytics.SendReport(GAEvent.user_savefile.ToString(), success: false, ex.Message);
         }
+    }
+
+    public static Task SignIn(string email, string password, Action<string> onSuccess, Action<string> onFailed)
+    {
+        return Authenticate(new AuthenticateUserRequest { IsSignUp = false, Email = email, Password = password }, onSuccess, onFailed);
+    }
+
+    public static Task SignUp(string email, string password, Action<string> onSuccess, Action<string> onFailed)
+    {
+        return Authenticate(new AuthenticateUserRequest { IsSignUp = true, Email = email, Password = password }, onSuccess, onFailed);
+    }
+
+    /// <summary>
+    /// Posts the request to the licence service. An answer with an access token signs the user in
+    /// and calls onSuccess; anything else, the service down included, calls onFailed with the
+    /// service's message or the error's text. Nothing is thrown to the caller, and the callbacks
+    /// run on the caller's context.
+    /// </summary>
+    private static async Task Authenticate(AuthenticateUserRequest request, Action<string> onSuccess, Action<string> onFailed)
+    {
+        try
+        {
+            using (var httpClient = new HttpClient())
+            {
+                var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
+                var answer = await httpClient.PostAsync(AlravioApp.URLAlravioService + "authenticate", content);
+                var response = JsonConvert.DeserializeObject<AuthenticateUserResponse>(await answer.Content.ReadAsStringAsync());
+                if (string.IsNullOrEmpty(response?.AccessToken))
+                {
+                    onFailed(response?.Message);
+                    return;
+                }
+                AlravioStartCommand.UserIdToken = response.AccessToken;
+                await SaveUserFile(request.Email, request.Password);
+                SetMainWindowLicenseType(response.LicenseType);
+                onSuccess(response.Message);
+            }
+        }
+        catch (Exception ex)
+        {
+            onFailed(ex.Message);
+        }
+    }
+
+    /// <summary>
+    /// Kept apart because it names the WPF view models: a runtime without WPF fails on this
+    /// method alone, not on the whole sign-in.
+    /// </summary>
+    private static void SetMainWindowLicenseType(string licenseType)
+    {
+        AlravioStartCommand.MainWindowViewModel.LicenseUserViewModel.LicenseType = (LicenseType)Enum.Parse(typeof(LicenseType), licenseType);
     }
 }

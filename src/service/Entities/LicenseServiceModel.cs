@@ -17,6 +17,7 @@ namespace alravio.service.Entities
     {
         public string Message { get; set; }
         public string AccessToken { get; set; }
+        public string LicenseType { get; set; }
     }
 
   
