@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Alravio.UI.ViewModels;
 
 namespace Alravio.UI
 {
@@ -14,6 +15,15 @@ namespace Alravio.UI
         /// </summary>
         public DataTemplates()
         {
+        }
+
+        /// <summary>
+        /// A PasswordBox can't bind its password, so each change is copied to the view model.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var passwordBox = (PasswordBox)sender;
+            ((LicenseUserViewModel)passwordBox.DataContext).Password = passwordBox.Password;
         }
     }
 }

@@ -1,6 +1,8 @@
-using Alravio.Analytics;
-using Alravio.Licensing;
-using Alravio.ViewModels.Helpers;
+using Alravio.Revit.Analytics;
+using Alravio.Revit.Licensing;
+using Alravio.Revit.UI.ViewModels.Helpers;
+using Alravio.Revit.UI.ViewModels;
+using Alravio.UI.ViewModels.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -406,7 +408,7 @@ namespace Alravio.UI.ViewModels
             {
                 if (AlravioStartCommand.MainWindowViewModel != null && AlravioStartCommand.MainWindowViewModel.LicenseUserViewModel != null)
                 {
-                    AlravioStartCommand.MainWindowViewModel.Categories = new ListCollectionView((System.Collections.IList)CategoryItem.BuildCategories().ToList());
+                    AlravioStartCommand.MainWindowViewModel.Categories = new ListCollectionView(CategoryItem.BuildCategories().Select(x => new CategoryItem(x.Key, x.Value)).ToList());
                     AlravioStartCommand.MainWindowViewModel.CategorySelected = AlravioStartCommand.MainWindowViewModel.Categories.Cast<CategoryItem>().FirstOrDefault(x => x.Category.ToUpper().Equals("ARCHITECTURE"));
                     if (AlravioStartCommand.MainWindowViewModel.Categories != null && AlravioStartCommand.MainWindowViewModel.Categories.GroupDescriptions != null)
                     {
@@ -429,6 +431,7 @@ namespace Alravio.UI.ViewModels
                 {
                     var licensetype = AlravioStartCommand.MainWindowViewModel.LicenseUserViewModel.LicenseType;
                 }
+                MainWindow.CloseCurrentDialog();
             }
             catch (Exception ex)
             {

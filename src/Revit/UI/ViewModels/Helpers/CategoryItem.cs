@@ -11,6 +11,12 @@ namespace Alravio.Revit.UI.ViewModels.Helpers
         public string Name { get; set; }
         public string Value { get; set; }
 
+        /// <summary>
+        /// The group the item shows under: the name's part before "/" ("Architecture/Gothic" gives
+        /// "Architecture"), or the whole name when it has none.
+        /// </summary>
+        public string Category => Name.Split('/')[0];
+
         public CategoryItem(string name, string value)
         {
             this.Name = name;

@@ -1,0 +1,30 @@
+using System;
+using System.Windows.Input;
+
+namespace Alravio.UI.ViewModels.Helpers
+{
+    /// <summary>
+    /// A command that runs the given action with the command parameter; it can always execute.
+    /// </summary>
+    public class DelegateCommand : ICommand
+    {
+        private readonly Action<object> _execute;
+
+        public event EventHandler CanExecuteChanged { add { } remove { } }
+
+        public DelegateCommand(Action<object> execute)
+        {
+            _execute = execute;
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
+
+        public void Execute(object parameter)
+        {
+            _execute(parameter);
+        }
+    }
+}
