@@ -15,7 +15,7 @@ public class GoogleAnalytics
     /// </summary>
     public static async Task<HttpStatusCode> SendReport(string eventName, bool success, string errorMessage)
     {
-        var httpClient = new HttpClient();
+        using var httpClient = new HttpClient();
         httpClient.BaseAddress = new Uri(AlravioApp.URLGoogleAnalytics);
         // Gives, for example, "False:<version>:<wrapped message>".
         var successText = $"{success}:{AlravioApp.CurrentVersion}:{FormatErrorMessage(errorMessage)}";
@@ -34,7 +34,7 @@ public class GoogleAnalytics
             }
         }));
         // A path starting with "/" resolves from the host root, replacing the BaseAddress path.
-        var response = await httpClient.PostAsync("/mp/collect?api_secret=YOUR_API_SECRET&measurement_id=YOUR_MEASUREMENT_ID", content);
+        using var response = await httpClient.PostAsync("/mp/collect?api_secret=YOUR_API_SECRET&measurement_id=YOUR_MEASUREMENT_ID", content);
         return response.StatusCode;
     }
 
