@@ -38,10 +38,10 @@ namespace Alravio
         {
             try
             {
-                MainWindowViewModel = new MainWindowViewModel();
+                var user = License.GetUserCredentialsStored();
+                MainWindowViewModel = new MainWindowViewModel(user?.Email);
                 new MainWindow { DataContext = MainWindowViewModel }.Show();
                 MainWindow.OpenDialogHostWithSpecificDataTemplate(MainWindow.UIDialogHost, MainWindow.SignInDataTemplate);
-                var user = License.GetUserCredentialsStored();
                 if (user != null)
                 {
                     MainWindowViewModel.LicenseUserViewModel.Password = user.Password;

@@ -1,5 +1,4 @@
 using System.Windows.Data;
-using Alravio.Revit.Licensing;
 using Alravio.Revit.UI.ViewModels;
 using Alravio.Revit.UI.ViewModels.Helpers;
 
@@ -81,10 +80,10 @@ namespace Alravio.UI.ViewModels
             }
         }
 
-        public MainWindowViewModel()
+        public MainWindowViewModel(string storedEmail)
         {
             // Nobody is signed in yet: the stored email only fills the sign-in form.
-            LicenseUserViewModel = new LicenseUserViewModel(License.GetUserCredentialsStored()?.Email, LicenseType.Invalid);
+            LicenseUserViewModel = new LicenseUserViewModel(storedEmail, LicenseType.Invalid);
             LicenseType = LicenseType.Invalid;
         }
     }
