@@ -1,4 +1,4 @@
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
 
 namespace Alravio.Revit.UI.ViewModels.Helpers
 {
@@ -29,10 +29,8 @@ namespace Alravio.Revit.UI.ViewModels.Helpers
         /// "Architecture/Gothic". A parent such as "Architecture" is its own entry with its own
         /// text, separate from its children.
         /// </summary>
-        public static System.Collections.Generic.Dictionary<string, string> BuildCategories()
+        public static Dictionary<string, string> BuildCategories()
         {
-            new ObservableCollection<CategoryItem>();
-
             // A collection initializer calls Add for each entry, so a duplicate key throws
             // ArgumentException when this runs, not at compile time. Keys use the default
             // comparer, so they are case-sensitive: "Nature" and "nature" would be two entries.
@@ -40,7 +38,7 @@ namespace Alravio.Revit.UI.ViewModels.Helpers
             // listing order should sort or order the entries itself. Values are copied into
             // prompts verbatim, brackets included, and "Generic/Nature" and "Nature" deliberately
             // carry different text.
-            return new System.Collections.Generic.Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 {
                     "Generic/None",
