@@ -17,9 +17,8 @@ namespace Alravio.UI.Converters
             {
                 if (value is int)
                 {
-                    // The variable holds the used-render count. With 10 trial renders and 3 used,
-                    // the output is "7/10".
-                    int licenseType = (int)value;
+                    // With 10 trial renders and 3 used, the output is "7/10".
+                    int numberOfRendersUsed = (int)value;
                     // The displayed count depends on the global license type, not the bound value,
                     // so a license change alone does not refresh this text.
                     if (AlravioStartCommand.MainWindowViewModel.LicenseUserViewModel != null)
@@ -30,11 +29,11 @@ namespace Alravio.UI.Converters
                         }
                         else if (AlravioStartCommand.MainWindowViewModel.LicenseUserViewModel.LicenseType == LicenseType.Expired || AlravioStartCommand.MainWindowViewModel.LicenseUserViewModel.LicenseType == LicenseType.Invalid)
                         {
-                            return string.Format("0/{0}", AlravioStartCommand.NumberOfTrialVersionRenders); ;
+                            return string.Format("0/{0}", AlravioStartCommand.NumberOfTrialVersionRenders);
                         }
                         else
                         {
-                            return string.Format("{0}/{1}", AlravioStartCommand.NumberOfTrialVersionRenders - licenseType, AlravioStartCommand.NumberOfTrialVersionRenders);
+                            return string.Format("{0}/{1}", AlravioStartCommand.NumberOfTrialVersionRenders - numberOfRendersUsed, AlravioStartCommand.NumberOfTrialVersionRenders);
                         }
                     }
                 }
