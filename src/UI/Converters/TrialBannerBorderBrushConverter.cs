@@ -21,7 +21,7 @@ namespace Alravio.UI.Converters
                     if (licenseType == LicenseType.Trial)
                     {
                         // Non-trial values and failures fall through to Transparent.
-                        return (SolidColorBrush)(new BrushConverter().ConvertFrom("#fbab40"));
+                        return new BrushConverter().ConvertFrom("#fbab40");
                     }
                 }
             }
