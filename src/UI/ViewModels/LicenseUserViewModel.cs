@@ -28,7 +28,7 @@ namespace Alravio.UI.ViewModels
     public class LicenseUserViewModel : ViewModel
     {
         private LicenseType _licenseType;
-        private Visibility _IncorrectEmailPasswordVisibility;
+        private Visibility _incorrectEmailPasswordVisibility;
         private Visibility _incorrectSignUpVisibility;
         private bool _signUpIndicatorVisible;
 
@@ -66,11 +66,11 @@ namespace Alravio.UI.ViewModels
         {
             get
             {
-                return _IncorrectEmailPasswordVisibility;
+                return _incorrectEmailPasswordVisibility;
             }
             set
             {
-                _IncorrectEmailPasswordVisibility = value;
+                _incorrectEmailPasswordVisibility = value;
                 OnPropertyChanged("IncorrectEmailPasswordVisibility");
             }
         }
@@ -126,7 +126,7 @@ namespace Alravio.UI.ViewModels
             CloseButtonCommand = new DelegateCommand(CloseDialog);
             SignUpInsteadButtonCommand = new DelegateCommand(SignUpInstead);
             SignInInsteadButtonCommand = new DelegateCommand(SignInInstead);
-            _IncorrectEmailPasswordVisibility = Visibility.Collapsed;
+            _incorrectEmailPasswordVisibility = Visibility.Collapsed;
             _incorrectSignUpVisibility = Visibility.Collapsed;
             Email = email;
             LicenseType = licenseType;
@@ -187,7 +187,7 @@ namespace Alravio.UI.ViewModels
                                     }
                                     MainWindow.CloseCurrentDialog();
                                 },
-                                onFailed =>
+                                errorMessage =>
                                 {
                                     //Sometimes it fails because user is just trying to sign up and is actually in the sign in screen.
                                     TrySigningUp();
@@ -235,7 +235,7 @@ namespace Alravio.UI.ViewModels
                         AlravioStartCommand.MainWindowViewModel.NumberOfRendersUsed = AlravioStartCommand.GetRegistryKeyValueUsage(AlravioStartCommand.UsageRegistryKey);
                         MainWindow.CloseCurrentDialog();
                     },
-                    onFailed =>
+                    errorMessage =>
                     {
                         //Sometimes it fails because user is just trying to sign in and is actually in the sign up screen.
                         TrySigningIn();
@@ -279,14 +279,14 @@ namespace Alravio.UI.ViewModels
 
                                     MainWindow.CloseCurrentDialog();
                                 },
-                                onFailed =>
+                                errorMessage =>
                                 {
                                     // Reached only after both sign-up and sign-in failed, so the
                                     // message names the already-registered case.
                                     ErrorSignUpMessage = "Issue with user authentication. Email might already be registered";
                                     IncorrectSignUpVisibility = Visibility.Visible;
                                     SignUpIndicatorVisible = false;
-                                    GoogleAnalytics.SendReport(GAEvent.sign_up.ToString(), false, "TrySigningIn" + Email + ":" + onFailed);
+                                    GoogleAnalytics.SendReport(GAEvent.sign_up.ToString(), false, "TrySigningIn" + Email + ":" + errorMessage);
                                 });
             }
             catch (Exception ex)
@@ -327,11 +327,11 @@ namespace Alravio.UI.ViewModels
                             GoogleAnalytics.SendReport(GAEvent.sign_up.ToString(), true, string.Empty);
                             MainWindow.CloseCurrentDialog();
                         },
-                        onFailed =>
+                        errorMessage =>
                         {
                             IncorrectEmailPasswordVisibility = Visibility.Visible;
                             SignUpIndicatorVisible = false;
-                            GoogleAnalytics.SendReport(GAEvent.sign_in.ToString(), false, "TrySigningUp" + Email + onFailed);
+                            GoogleAnalytics.SendReport(GAEvent.sign_in.ToString(), false, "TrySigningUp" + Email + errorMessage);
                         });
             }
             catch (Exception ex)
