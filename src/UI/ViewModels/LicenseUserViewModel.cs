@@ -246,7 +246,7 @@ namespace Alravio.UI.ViewModels
                 SignUpIndicatorVisible = false;
                 ErrorSignUpMessage = "Error: Invalid email or password";
                 IncorrectSignUpVisibility = Visibility.Visible;
-                GoogleAnalytics.SendReport(GAEvent.sign_up.ToString(), false, (ex.Message??"").ToString());
+                GoogleAnalytics.SendReport(GAEvent.sign_up.ToString(), false, ex.Message ?? "");
             }
         }
 
@@ -338,7 +338,7 @@ namespace Alravio.UI.ViewModels
             {
                 SignUpIndicatorVisible = false;
                 IncorrectEmailPasswordVisibility = Visibility.Visible;
-                GoogleAnalytics.SendReport(GAEvent.sign_up.ToString(), false, ("trysignup:" + Email + " " + ex.Message).ToString());
+                GoogleAnalytics.SendReport(GAEvent.sign_up.ToString(), false, "trysignup:" + Email + " " + ex.Message);
             }
         }
 
@@ -427,10 +427,6 @@ namespace Alravio.UI.ViewModels
         {
             try
             {
-                if (!string.IsNullOrEmpty(AlravioStartCommand.UserIdToken))
-                {
-                    var licensetype = AlravioStartCommand.MainWindowViewModel.LicenseUserViewModel.LicenseType;
-                }
                 MainWindow.CloseCurrentDialog();
             }
             catch (Exception ex)
