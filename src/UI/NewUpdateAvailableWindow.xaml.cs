@@ -16,8 +16,8 @@ namespace Alravio.UI
         public NewUpdateAvailableWindow()
         {
             // Owning the window to the host application's main window keeps it above that window.
-            WindowInteropHelper wih = new WindowInteropHelper(this);
-            wih.Owner = Process.GetCurrentProcess().MainWindowHandle;
+            WindowInteropHelper interopHelper = new WindowInteropHelper(this);
+            interopHelper.Owner = Process.GetCurrentProcess().MainWindowHandle;
             DataContext = new NewUpdateAvailableViewModel();
             InitializeComponent();
         }
@@ -32,8 +32,8 @@ namespace Alravio.UI
             {
                 NewUpdateAvailableWindow newUpdateAvailableWindow = new NewUpdateAvailableWindow();
                 // The owner is set again here, on the instance about to be shown.
-                WindowInteropHelper wih = new WindowInteropHelper(newUpdateAvailableWindow);
-                wih.Owner = Process.GetCurrentProcess().MainWindowHandle;
+                WindowInteropHelper interopHelper = new WindowInteropHelper(newUpdateAvailableWindow);
+                interopHelper.Owner = Process.GetCurrentProcess().MainWindowHandle;
                 newUpdateAvailableWindow.Show();
             }
             catch (Exception ex)
