@@ -1,5 +1,6 @@
 using Alravio.Revit.Analytics;
 using Alravio.Revit.UI.ViewModels;
+using Alravio.UI.ViewModels.Helpers;
 using System;
 using System.Diagnostics;
 using System.Windows;
@@ -16,7 +17,7 @@ namespace Alravio.UI.ViewModels
 
         public NewUpdateAvailableViewModel()
         {
-            DownloadNewInstallerCommand = new ViewModels.Helpers.DelegateCommand(DownloadNewInstaller);
+            DownloadNewInstallerCommand = new DelegateCommand(DownloadNewInstaller);
         }
 
         public void DownloadNewInstaller(object o)
